@@ -1,0 +1,48 @@
+using Avalonia;
+using Avalonia.Controls;
+using Avalonia.Controls.ApplicationLifetimes;
+using Avalonia.Input;
+using Avalonia.Platform;
+using BradaVan.Desktop.Hotkeys;
+using BradaVan.Threading.Tasks;
+using System;
+using System.Runtime.Versioning;
+
+namespace BradaVan.Desktop.Linux;
+
+
+/// <summary>
+/// Linux placeholder: progress and sound calls do nothing, and hotkey calls throw.
+/// </summary>
+[SupportedOSPlatform("Linux")]
+public class LinuxPlatform : DesktopPlatform
+{
+    internal override void RegisterServices()
+    {
+    }
+
+    internal override void SetTaskBarProgressState(nint window, ProgressState state)
+    {
+    }
+
+    internal override void SetTaskBarProgressValue(nint window, double value)
+    {
+    }
+
+    internal override void RegisterHotkey(KeyCombo combo)
+    {
+        // HotkeyManager catches only InvalidHotkeyException, so this escapes from Activate and
+        // Combo changes.
+        throw new PlatformNotSupportedException();
+    }
+
+    internal override void UnregisterHotkey(KeyCombo combo)
+    {
+        throw new PlatformNotSupportedException();
+    }
+
+    protected override void PlaySystemSound(SystemSounds sound, bool async)
+    {
+
+    }
+}
