@@ -4,6 +4,7 @@ using Avalonia.Controls.ApplicationLifetimes;
 using Avalonia.Controls.Shapes;
 using Avalonia.Platform;
 using Avalonia.Threading;
+using Projektanker.Icons.Avalonia;
 
 namespace BradaVan.Desktop
 {

@@ -9,10 +9,10 @@ using Avalonia.Markup.Xaml.XamlIl.Runtime;
 namespace BradaVan.Desktop
 {
 	/// <summary>
-	/// XAML binding that shows a localized message looked up through the "I18n" resource, so it
-	/// follows resource changes.
+	/// XAML markup extension that binds a localized message looked up through the "I18n" resource,
+	/// so it follows resource changes.
 	/// </summary>
-	public class I18nExtension : IBinding
+	public class I18nExtension
 	{
 		public const string I18nResourceKey = "I18n";
 
@@ -43,17 +43,16 @@ namespace BradaVan.Desktop
 			// Targets that are not styled elements cannot resolve resources, so the nearest styled
 			// element, resource provider or resource host on the parent stack is kept as an
 			// anchor.
-			if ((serviceProvider.GetService(typeof(IProvideValueTarget)) as IProvideValueTarget)?.TargetObject is not IStyledElement)
+			if ((serviceProvider.GetService(typeof(IProvideValueTarget)) as IProvideValueTarget)?.TargetObject is not StyledElement)
 			{
-				anchor = GetFirstParent<IStyledElement>(serviceProvider)
-				         ?? GetFirstParent<IResourceProvider>(serviceProvider)
+				anchor = GetFirstParent<StyledElement>(serviceProvider)
+				         ?? (object?)GetFirstParent<IResourceProvider>(serviceProvider)
 				         ?? GetFirstParent<IResourceHost>(serviceProvider);
 			}
-			return this;
+			return Initiate(targetObj).ToBinding();
 		}
 
-		InstancedBinding IBinding.Initiate(IAvaloniaObject target, AvaloniaProperty? targetProperty, object? anchor,
-			bool enableDataValidation)
+		private LocalizedMessage Initiate(AvaloniaObject target)
 		{
 			// The target is preferred; the anchor is tried as a host and then as a provider. With
 			// neither, null is passed to LocalizedMessage.
@@ -67,8 +66,7 @@ namespace BradaVan.Desktop
 			{
 				resourceObservable = provider.GetResourceObservable(I18nResourceKey);
 			}
-			var message = new LocalizedMessage(resourceObservable, null, GetMessageKey());
-			return InstancedBinding.OneWay(message);
+			return new LocalizedMessage(resourceObservable, null, GetMessageKey());
 		}
 
 		private string GetMessageKey()

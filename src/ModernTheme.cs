@@ -13,9 +13,10 @@ using Color = System.Drawing.Color;
 namespace BradaVan.Desktop;
 
 /// <summary>
-/// A theme that implements the Modern Windows 11 styles.
+/// A theme that implements the Modern Windows 11 styles. It holds its parts in Loaded, which is
+/// its only child.
 /// </summary>
-public class ModernTheme : AvaloniaObject, IStyle, IResourceProvider {
+public class ModernTheme : Styles {
     public static readonly StyledProperty<Avalonia.Media.Color> AccentProperty =
         AvaloniaProperty.Register<ModernTheme, Avalonia.Media.Color>(nameof(Accent), Avalonia.Media.Color.FromUInt32(0x00_00_63_B1));
 
@@ -44,7 +45,6 @@ public class ModernTheme : AvaloniaObject, IStyle, IResourceProvider {
     private readonly IStyle modern;
     private Styles? accentMode;
     private Color? lastAccent;
-    private bool isLoading;
     private IStyle? loaded;
 
     /// <summary>
@@ -63,39 +63,17 @@ public class ModernTheme : AvaloniaObject, IStyle, IResourceProvider {
         set => SetValue(ModeProperty, value);
     }
 
-    public IResourceHost? Owner => ((Loaded as IResourceProvider)?.Owner);
-
     public IStyle Loaded {
         get {
-            // isLoading stays true while the nested styles are constructed, so TryGetResource
-            // returns nothing instead of re-entering Loaded before the collection exists.
             if (loaded is null) {
-                isLoading = true;
                 loaded = new Styles {
                     AccentStyle,
                     fluent,
                     ModeStyle,
                     modern
                 };
-                isLoading = false;
             }
             return loaded;
-        }
-    }
-
-    bool IResourceNode.HasResources => ((Loaded as IResourceProvider)?.HasResources ?? false);
-    /// <summary>
-    /// Reads the field rather than Loaded, so asking for children never forces the styles to load.
-    /// </summary>
-    IReadOnlyList<IStyle> IStyle.Children => loaded?.Children ?? Array.Empty<IStyle>();
-    public event EventHandler? OwnerChanged {
-        add {
-            if (Loaded is IResourceProvider resourceProvider)
-                resourceProvider.OwnerChanged += value;
-        }
-        remove {
-            if (Loaded is IResourceProvider resourceProvider)
-                resourceProvider.OwnerChanged -= value;
         }
     }
 
@@ -199,6 +177,7 @@ public class ModernTheme : AvaloniaObject, IStyle, IResourceProvider {
         lightMode = IncludeStyle(LightModeUri);
         darkMode = IncludeStyle(DarkModeUri);
         modern = IncludeStyle(ModernThemeUri);
+        Add(Loaded);
     }
 
     /// <summary>
@@ -212,33 +191,20 @@ public class ModernTheme : AvaloniaObject, IStyle, IResourceProvider {
         lightMode = IncludeStyle(LightModeUri);
         darkMode = IncludeStyle(DarkModeUri);
         modern = IncludeStyle(ModernThemeUri);
-    }
-    
-    public SelectorMatchResult TryAttach(IStyleable target, IStyleHost? host) => Loaded.TryAttach(target, host);
-    
-    public bool TryGetResource(object key, out object? value) {            
-        // Returns no resource while the styles are being built, preventing recursive loading.
-        if (!isLoading && Loaded is IResourceProvider resourceProvider) {
-            return resourceProvider.TryGetResource(key, out value);
-        }
-        value = null;
-        return false;
+        Add(Loaded);
     }
 
-    void IResourceProvider.AddOwner(IResourceHost owner) => (Loaded as IResourceProvider)?.AddOwner(owner);
-    void IResourceProvider.RemoveOwner(IResourceHost owner) => (Loaded as IResourceProvider)?.RemoveOwner(owner);
-
-    protected override void OnPropertyChanged<T>(AvaloniaPropertyChangedEventArgs<T> change) {
+    protected override void OnPropertyChanged(AvaloniaPropertyChangedEventArgs change) {
         base.OnPropertyChanged(change);
         // Touching Loaded here builds the styles on the first property change if they were not
         // built yet.
         if (Loaded is not Styles styles) 
             return;
-        // Changing the accent also rebuilds accentMode, but the mode slot is updated only when
-        // Mode itself changes.
+        // Changing the accent also rebuilds accentMode, so in Accent mode the mode slot is
+        // replaced too.
         if (change.Property == AccentProperty)
             styles[AccentStyleIndex] = AccentStyle;
-        if (change.Property == ModeProperty)
+        if (change.Property == ModeProperty || (change.Property == AccentProperty && Mode == ThemeMode.Accent))
             styles[ModeStyleIndex] = ModeStyle;
     }
         

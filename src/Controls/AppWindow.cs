@@ -7,11 +7,10 @@ using Avalonia.Media;
 using Avalonia.Media.Imaging;
 using Avalonia.Styling;
 using BradaVan.Windows;
-using BradaVan.Windows.Interop;
 
 namespace BradaVan.Desktop.Controls;
 
-public class AppWindow : Window, IStyleable
+public class AppWindow : Window
 {
 	/// <summary>
 	/// Title-bar and command brushes below are registered by plain name for use from styles; they
@@ -30,11 +29,11 @@ public class AppWindow : Window, IStyleable
 		AvaloniaProperty.Register<AppWindow, bool>(nameof(CanMinimize), true);
 
 	/// <summary>
-	/// Changing StartupLocation copies it into WindowStartupLocation through the notifying
-	/// callback.
+	/// Changing StartupLocation copies it into WindowStartupLocation through the property-changed
+	/// handler.
 	/// </summary>
 	public static readonly AvaloniaProperty<WindowStartupLocation> StartupLocationProperty =
-		AvaloniaProperty.Register<AppWindow, WindowStartupLocation>(nameof(StartupLocation), notifying: UpdateStartupLocation);
+		AvaloniaProperty.Register<AppWindow, WindowStartupLocation>(nameof(StartupLocation));
 
 	public static readonly AvaloniaProperty<IBrush?> TitleForegroundProperty =
 		AvaloniaProperty.Register<AppWindow, IBrush?>("TitleForeground");
@@ -81,7 +80,7 @@ public class AppWindow : Window, IStyleable
 	public static readonly AvaloniaProperty<IBrush?> CommandsPressedBgDarkProperty =
 		AvaloniaProperty.Register<AppWindow, IBrush?>("CommandsPressedBgDark");
 
-	private static void UpdateStartupLocation(IAvaloniaObject element, bool flag)
+	private static void UpdateStartupLocation(AvaloniaObject element, bool flag)
 	{
 		if (element is AppWindow window)
 			window.WindowStartupLocation = window.StartupLocation;
@@ -96,7 +95,7 @@ public class AppWindow : Window, IStyleable
 
 			// Only bitmaps update the native window icon; other images such as vector drawings set
 			// the property but leave Icon as before.
-			if (value is IBitmap bitmap)
+			if (value is Bitmap bitmap)
 			{
 				using Stream stream = new MemoryStream();
 
@@ -139,13 +138,18 @@ public class AppWindow : Window, IStyleable
 	/// Styles target AppWindow rather than Window, so derived windows still pick up AppWindow
 	/// styles.
 	/// </summary>
-	Type IStyleable.StyleKey => typeof(AppWindow);
+	protected override Type StyleKeyOverride => typeof(AppWindow);
+
+	static AppWindow()
+	{
+		StartupLocationProperty.Changed.AddClassHandler<AppWindow>((window, _) => UpdateStartupLocation(window, true));
+	}
 
 	public AppWindow()
 	{
 		// Content extends into the title-bar area so the themed title and command brushes can draw
 		// it; acrylic blur is only a hint and may fall back on platforms lacking it.
 		ExtendClientAreaToDecorationsHint = true;
-		TransparencyLevelHint = WindowTransparencyLevel.AcrylicBlur;
+		TransparencyLevelHint = new[] { WindowTransparencyLevel.AcrylicBlur };
 	}
 }

@@ -164,13 +164,11 @@ namespace BradaVan.Desktop.Controls
             });
 
         /// <summary>
-        /// Drops the current focus scope, which makes the box lose focus and so runs OnFocusLost.
+        /// Clears the window's focus, which makes the box lose focus and so runs OnFocusLost.
         /// </summary>
         private void RemoveFocus()
         {
-            IFocusScope? scope = FocusManager.Instance?.Scope;
-            if (scope is not null)
-                FocusManager.Instance?.RemoveFocusScope(scope);
+            TopLevel.GetTopLevel(this)?.FocusManager?.ClearFocus();
         }
 
 

@@ -196,7 +196,7 @@ namespace BradaVan.Desktop.Controls
                 if (!accentColor.HasValue)
                     throw new InvalidOperationException("Unable to find accent color");
 
-                Styles.Add(new ModernTheme(default)
+                Styles.Add(new ModernTheme(default(Uri))
                 {
                     Accent = accentColor.Value,
                     Mode = Theme.Value

@@ -79,7 +79,7 @@ namespace BradaVan.Desktop.Controls
             // both stay true and are cleared below.
             bool newOpen = true;
             bool newClose = true;
-            foreach (IControl control in Children)
+            foreach (Control control in Children)
             {
                 if (control is ModalOverlay toverlay)
                 {

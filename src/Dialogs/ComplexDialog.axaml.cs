@@ -23,7 +23,7 @@ namespace BradaVan.Desktop.Dialogs
         /// <summary>
         /// Shows the dialog without localization and completes with the name of the chosen option.
         /// </summary>
-        public static Task<string> Show(IControl parent, string message, string title, DialogIcon icon = DialogIcon.Information, string? subtitle = null, string? details = null, bool detailsExpanded = false, string? detailsExpandedText = null, string? detailsCollapsedText = null, params DialogOption[] options)
+        public static Task<string> Show(Control parent, string message, string title, DialogIcon icon = DialogIcon.Information, string? subtitle = null, string? details = null, bool detailsExpanded = false, string? detailsExpandedText = null, string? detailsCollapsedText = null, params DialogOption[] options)
         {
             return Show(null, parent, message, title, icon, subtitle, details, detailsExpanded, detailsExpandedText, detailsCollapsedText, options);
         }
@@ -32,7 +32,7 @@ namespace BradaVan.Desktop.Dialogs
         /// Can be called from any thread; off the UI thread the call is marshalled back onto it and
         /// re-enters this method there.
         /// </summary>
-        public static Task<string> Show(I18nManager? i18n, IControl parent, string message, string title, DialogIcon icon = DialogIcon.Information, string? subtitle = null, string? details = null, bool detailsExpanded = false, string? detailsExpandedText = null, string? detailsCollapsedText = null, params DialogOption[] options)
+        public static Task<string> Show(I18nManager? i18n, Control parent, string message, string title, DialogIcon icon = DialogIcon.Information, string? subtitle = null, string? details = null, bool detailsExpanded = false, string? detailsExpandedText = null, string? detailsCollapsedText = null, params DialogOption[] options)
         {
             if (Dispatcher.UIThread.CheckAccess())
             {
@@ -48,7 +48,7 @@ namespace BradaVan.Desktop.Dialogs
             return Dispatcher.UIThread.InvokeAsync(() => Show(i18n, parent, message, title, icon, subtitle, details, detailsExpanded, detailsExpandedText, detailsCollapsedText, options), DispatcherPriority.Normal);
         }
 
-        public static Task<ComplexDialogResult> ShowOption(IControl parent, string message, string title, DialogIcon icon = DialogIcon.Information, string? subtitle = null, string? details = null, bool detailsExpanded = false, string? detailsExpandedText = null, string? detailsCollapsedText = null, string? checkBoxText = null, params DialogOption[] options)
+        public static Task<ComplexDialogResult> ShowOption(Control parent, string message, string title, DialogIcon icon = DialogIcon.Information, string? subtitle = null, string? details = null, bool detailsExpanded = false, string? detailsExpandedText = null, string? detailsCollapsedText = null, string? checkBoxText = null, params DialogOption[] options)
         {
             return ShowOption(null, parent, message, title, icon, subtitle, details, detailsExpanded, detailsExpandedText, detailsCollapsedText, checkBoxText, options);
         }
@@ -56,7 +56,7 @@ namespace BradaVan.Desktop.Dialogs
         /// <summary>
         /// Like Show, but returns the full result, including whether the checkbox was ticked.
         /// </summary>
-        public static Task<ComplexDialogResult> ShowOption(I18nManager? i18n, IControl parent, string message, string title, DialogIcon icon = DialogIcon.Information, string? subtitle = null, string? details = null, bool detailsExpanded = false, string? detailsExpandedText = null, string? detailsCollapsedText = null, string? checkBoxText = null, params DialogOption[] options)
+        public static Task<ComplexDialogResult> ShowOption(I18nManager? i18n, Control parent, string message, string title, DialogIcon icon = DialogIcon.Information, string? subtitle = null, string? details = null, bool detailsExpanded = false, string? detailsExpandedText = null, string? detailsCollapsedText = null, string? checkBoxText = null, params DialogOption[] options)
         {
             if (Dispatcher.UIThread.CheckAccess())
                 return new ComplexDialog(i18n, message, title, subtitle, icon, details, detailsExpanded, detailsExpandedText, detailsCollapsedText, checkBoxText, options).Show(parent);
@@ -67,12 +67,12 @@ namespace BradaVan.Desktop.Dialogs
         /// Uses the application's I18nManager when there is one; with no current app this falls
         /// back to the plain texts.
         /// </summary>
-        public static Task<string> ShowLocalized(IControl parent, string message, string title, DialogIcon icon = DialogIcon.Information, string? subtitle = null, string? details = null, bool detailsExpanded = false, string? detailsExpandedText = null, string? detailsCollapsedText = null, params DialogOption[] options)
+        public static Task<string> ShowLocalized(Control parent, string message, string title, DialogIcon icon = DialogIcon.Information, string? subtitle = null, string? details = null, bool detailsExpanded = false, string? detailsExpandedText = null, string? detailsCollapsedText = null, params DialogOption[] options)
         {
             return Show(DesktopApp.Current?.I18n, parent, message, title, icon, subtitle, details, detailsExpanded, detailsExpandedText, detailsCollapsedText, options);
         }
         
-        public static Task<ComplexDialogResult> ShowOptionLocalized(IControl parent, string message, string title, DialogIcon icon = DialogIcon.Information, string? subtitle = null, string? details = null, bool detailsExpanded = false, string? detailsExpandedText = null, string? detailsCollapsedText = null, string? checkBoxText = null, params DialogOption[] options)
+        public static Task<ComplexDialogResult> ShowOptionLocalized(Control parent, string message, string title, DialogIcon icon = DialogIcon.Information, string? subtitle = null, string? details = null, bool detailsExpanded = false, string? detailsExpandedText = null, string? detailsCollapsedText = null, string? checkBoxText = null, params DialogOption[] options)
         {
             return ShowOption(DesktopApp.Current?.I18n, parent, message, title, icon, subtitle, details, detailsExpanded, detailsExpandedText, detailsCollapsedText, checkBoxText, options);
         }
@@ -137,6 +137,7 @@ namespace BradaVan.Desktop.Dialogs
         }
         #endregion
         
+        private const string ElevationIcon = "mdi-shield-half-full";
         private readonly List<Icon> shieldIcons = new List<Icon>();
         /// <summary>
         /// Designer-only constructor; at runtime it throws, so real dialogs must go through the
@@ -198,6 +199,41 @@ namespace BradaVan.Desktop.Dialogs
                 // The label must match the initial expanded state, or the first toggle would show
                 // the wrong text.
                 ShowDetailsLabel.Content = DetailsExpanded ? DetailsExpandedText : DetailsCollapsedText;
+            }
+        }
+
+        /// <summary>
+        /// A button goes to the button row, keeping its shield icon for OnHostAttached; a command
+        /// becomes a tile. Both close the dialog with the option's name, their text localized
+        /// under "Button." when i18n is given.
+        /// </summary>
+        private void AddOption(DialogOption option, I18nManager? i18n)
+        {
+            string text = i18n is not null ? i18n.Localize($"Button.{option.Name}") : option.Name;
+            if (option is DialogCommand command)
+            {
+                var tile = new CommandButton { Header = text, Info = command.Info };
+                if (command.UseElevationIcon)
+                    tile.Icon = ElevationIcon;
+                tile.Click += (_, _) => OnButtonClicked(option.Name);
+                Commands.Children.Add(tile);
+            }
+            else
+            {
+                var button = new Button { Content = text };
+                if (option is DialogButton { UseElevationIcon: true })
+                {
+                    var shield = new Icon { Value = ElevationIcon };
+                    shieldIcons.Add(shield);
+                    button.Content = new StackPanel
+                    {
+                        Orientation = Orientation.Horizontal,
+                        Spacing = 6,
+                        Children = { shield, new TextBlock { Text = text } }
+                    };
+                }
+                button.Click += (_, _) => OnButtonClicked(option.Name);
+                ButtonPanel.Children.Add(button);
             }
         }
 

@@ -17,7 +17,7 @@ namespace BradaVan.Desktop.Dialogs
         /// inside its content panel, a window handler, a recursive search into the content, and
         /// finally the global handler.
         /// </summary>
-        public static IDialogHandler GetHandlerFor(IControl control)
+        public static IDialogHandler GetHandlerFor(Control control)
         {
             if (control is null)
                 return GlobalDialogHandler.Instance;
@@ -27,13 +27,13 @@ namespace BradaVan.Desktop.Dialogs
 
             var content = control;
             if (content is ContentControl contentControl)
-                content = contentControl.Content as IControl;
+                content = contentControl.Content as Control;
             else if (content is Decorator decorator)
                 content = decorator.Child;
 
             // Overlays are searched only one level deep, among the direct children of the content
             // panel.
-            if (content is IPanel panel)
+            if (content is Panel panel)
             {
                 foreach (var child in panel.Children)
                     if (child is OverlayManager overlay)
@@ -47,7 +47,7 @@ namespace BradaVan.Desktop.Dialogs
 
             // The content != control check stops endless recursion when the content resolves to
             // the control itself.
-            if (content is not null && content != control && content is IControl view)
+            if (content is not null && content != control && content is Control view)
                 return GetHandlerFor(view);
             
             return GlobalDialogHandler.Instance;
@@ -79,7 +79,7 @@ namespace BradaVan.Desktop.Dialogs
         /// <summary>
         /// A dialog instance can be shown only once at a time; host stays set until Close.
         /// </summary>
-        public Task Show(IControl? parent = null)
+        public Task Show(Control? parent = null)
         {
             if (host is not null)
                 throw new InvalidOperationException("This dialog has already been opened");
@@ -153,7 +153,7 @@ namespace BradaVan.Desktop.Dialogs
         /// Hides the base Show so the task completes with the result set by Close(T); closing the
         /// host any other way yields default(T).
         /// </summary>
-        public new Task<T> Show(IControl? parent = null)
+        public new Task<T> Show(Control? parent = null)
         {
             if (host is not null)
                 throw new InvalidOperationException("This dialog has already been opened");

@@ -6,7 +6,6 @@ using Avalonia.Interactivity;
 using Avalonia.Markup.Xaml;
 using Avalonia.Threading;
 using BradaVan.Desktop.Extensions;
-using BradaVan.Localization;
 using BradaVan.Windows;
 using static BradaVan.Windows.WindowsSystem;
 
@@ -71,9 +70,51 @@ public partial class MessageDialog : Dialog<DialogStandardResult>
 	}
 
 	/// <summary>
+	/// With i18n the message, title and subtitle are keys under the "Dialog.", "Dialog.Title." and
+	/// "Dialog.Subtitle." prefixes and the button labels keys under "Button.", as in ComplexDialog.
+	/// </summary>
+	public MessageDialog(I18nManager? i18n, string message, string title, string? subtitle, DialogIcon icon,
+	                     DialogButtons buttons, string? details, bool detailsExpanded, string? detailsExpandedText,
+	                     string? detailsCollapsedText)
+	{
+		InitializeComponent();
+
+		Text = i18n is not null ? i18n.Localize($"Dialog.{message}") : message;
+		Title = i18n is not null ? i18n.Localize($"Dialog.Title.{title}") : title;
+		Subtitle = subtitle is not null && i18n is not null ? i18n.Localize($"Dialog.Subtitle.{subtitle}") : subtitle!;
+		Icon = icon;
+		Buttons = buttons;
+		Details = details!;
+		DetailsExpanded = detailsExpanded;
+		DetailsExpandedText = detailsExpandedText ?? (i18n is not null ? i18n.Localize("Label.DetailsExpanded") : "Hide details");
+		DetailsCollapsedText = detailsCollapsedText ?? (i18n is not null ? i18n.Localize("Label.DetailsCollapsed") : "Show details");
+		ShowDetails.IsVisible = !string.IsNullOrWhiteSpace(details);
+		ShowDetailsLabel.Content = DetailsExpanded ? DetailsExpandedText : DetailsCollapsedText;
+
+		IconImage.Value = icon switch
+		{
+			DialogIcon.Shield => "fa-shield-halved",
+			DialogIcon.Information => "mdi-information",
+			DialogIcon.Error => "mdi-alert-octagon",
+			DialogIcon.Warning => "mdi-alert-circle",
+			_ => null
+		};
+
+		// One button per flag, in the order of the flags.
+		foreach (DialogButtons button in Enum.GetValues<DialogButtons>())
+		{
+			if (!buttons.HasFlag(button))
+				continue;
+			var control = new Button { Content = i18n is not null ? i18n.Localize($"Button.{button}") : button.ToString() };
+			control.Click += (_, _) => OnButtonClicked(button);
+			ButtonPanel.Children.Add(control);
+		}
+	}
+
+	/// <summary>
 	/// Convenience overload without localization; passes a null i18n manager through.
 	/// </summary>
-	public static Task<DialogStandardResult> Show(IControl parent, string message, string title,
+	public static Task<DialogStandardResult> Show(Control parent, string message, string title,
 	                                              DialogIcon icon = DialogIcon.Information,
 	                                              DialogButtons buttons = DialogButtons.Ok, string? subtitle = null,
 	                                              string? details = null, bool detailsExpanded = false,
@@ -82,7 +123,7 @@ public partial class MessageDialog : Dialog<DialogStandardResult>
 		Show(null, parent, message, title, icon, buttons, subtitle, details, detailsExpanded, detailsExpandedText,
 		     detailsCollapsedText);
 
-	public static Task<DialogStandardResult> Show(I18nManager? i18n, IControl parent, string message, string title,
+	public static Task<DialogStandardResult> Show(I18nManager? i18n, Control parent, string message, string title,
 	                                              DialogIcon icon = DialogIcon.Information,
 	                                              DialogButtons buttons = DialogButtons.Ok, string? subtitle = null,
 	                                              string? details = null, bool detailsExpanded = false,
@@ -93,7 +134,7 @@ public partial class MessageDialog : Dialog<DialogStandardResult>
 			                                              detailsExpanded, detailsExpandedText, detailsCollapsedText)
 				                            .Show(parent));
 
-	public static Task<DialogStandardResult> ShowLocalized(IControl parent, string message, string title,
+	public static Task<DialogStandardResult> ShowLocalized(Control parent, string message, string title,
 	                                                       DialogIcon icon = DialogIcon.Information,
 	                                                       DialogButtons buttons = DialogButtons.Ok,
 	                                                       string? subtitle = null, string? details = null,

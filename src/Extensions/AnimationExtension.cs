@@ -1,4 +1,5 @@
 using Avalonia.Animation;
+using Avalonia.Styling;
 using Avalonia.Threading;
 using System.Linq;
 using System.Threading.Tasks;
@@ -26,7 +27,7 @@ public static class AnimationExtension
             Dispatcher.UIThread.Schedule(() =>
             {
                 // Apply the values of the last keyframe so they persist
-                foreach (var item in animation.Children.Last().Setters)
+                foreach (var item in animation.Children.Last().Setters.OfType<Setter>())
                 {
                     if (item.Property != null)
                         control.SetValue(item.Property, item.Value);

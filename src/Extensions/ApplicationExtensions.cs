@@ -1,6 +1,5 @@
 using Avalonia;
 using BradaVan.IO;
-using BradaVan.OS;
 
 namespace BradaVan.Desktop.Extensions;
 

@@ -1,6 +1,5 @@
 using Avalonia;
 using Avalonia.Data;
-using BradaVan.Resources;
 
 namespace BradaVan.Desktop.Extensions;
 

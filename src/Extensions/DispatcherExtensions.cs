@@ -57,8 +57,8 @@ public static class DispatcherExtensions
     /// <param name="dispatcher">The dispatcher.</param>
     /// <param name="action">The <see cref="Action"/></param>
     /// <param name="delay">The amount of time to wait before executing the <see cref="Action"/>.</param>
-    /// <param name="priority">The dispatcher priority.</param>
-    public static void Schedule(this Dispatcher dispatcher, Action action, TimeSpan? delay = null, DispatcherPriority priority = DispatcherPriority.Normal)
+    /// <param name="priority">The dispatcher priority; null means Normal.</param>
+    public static void Schedule(this Dispatcher dispatcher, Action action, TimeSpan? delay = null, DispatcherPriority? priority = null)
     {
         // A null delay becomes zero, which still defers the action to a later timer tick.
         delay ??= TimeSpan.Zero;
@@ -66,7 +66,7 @@ public static class DispatcherExtensions
         // thread that starts it.
         Execute(dispatcher, () =>
         {
-            var timer = new DispatcherTimer(delay.Value, priority, (sender, _) =>
+            var timer = new DispatcherTimer(delay.Value, priority ?? DispatcherPriority.Normal, (sender, _) =>
             {
                 // The action runs before the timer stops, so if it throws, the timer is never
                 // stopped.

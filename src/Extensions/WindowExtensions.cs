@@ -20,7 +20,7 @@ public static class WindowExtensions
     {
         // Throws when the platform implementation is gone, for example after the window has
         // closed.
-        return window.PlatformImpl?.Handle.Handle ?? throw new ArgumentException("Invalid window");
+        return window.TryGetPlatformHandle()?.Handle ?? throw new ArgumentException("Invalid window");
     }
 
     /// <summary>

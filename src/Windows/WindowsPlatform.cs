@@ -6,6 +6,7 @@ using Avalonia.Platform;
 using BradaVan.Desktop.Hotkeys;
 using BradaVan.Threading.Tasks;
 using System;
+using System.Runtime.InteropServices;
 using System.Runtime.Versioning;
 
 namespace BradaVan.Desktop.Windows;
@@ -21,15 +22,28 @@ internal class WindowsPlatform : DesktopPlatform
     /// Fixed scale for taskbar progress; a value of 0.5 becomes 30000 out of 60000.
     /// </summary>
     private const int TaskBarProgressMax = 60000;
+    private const string HotkeyWindowClass = "BradaVanHotkeys";
+
+    /// <summary>
+    /// The message-only window that hotkeys are registered on; its messages reach WndProcHandler.
+    /// </summary>
+    private IntPtr hotkeyWindow;
+
     internal override void RegisterServices()
     {
-        IPlatformThreadingInterface threading = AvaloniaLocator.CurrentMutable.GetService<IPlatformThreadingInterface>()
-            ?? throw new InvalidOperationException($"Unable to find {nameof(IPlatformThreadingInterface)}");
-
-        // Replaces the threading service with the wrapper so hotkey messages are seen by the
-        // custom loop; it must run before the dispatcher loop starts.
-        AvaloniaLocator.CurrentMutable.BindToSelf<IPlatformThreadingInterface>(new Win32PlatformHelper(threading));
-
+        // Created on the UI thread, whose dispatcher loop then delivers WM_HOTKEY to the window.
+        WndProcHandler.SetFallbackWndProc(Win32.DefWindowProc);
+        var windowClass = new Win32.WNDCLASSEX
+        {
+            cbSize = Marshal.SizeOf<Win32.WNDCLASSEX>(),
+            lpfnWndProc = WndProcHandler.WndProcDelegate!,
+            hInstance = Win32.GetModuleHandle(null),
+            lpszClassName = HotkeyWindowClass
+        };
+        Win32.RegisterClassEx(ref windowClass);
+        hotkeyWindow = Win32.CreateWindowEx(0, HotkeyWindowClass, "", 0, 0, 0, 0, 0, Win32.HWND_MESSAGE, IntPtr.Zero, windowClass.hInstance, IntPtr.Zero);
+        if (hotkeyWindow == IntPtr.Zero)
+            throw new InvalidOperationException($"Unable to create the hotkey window. Error Code: {Marshal.GetLastWin32Error()}");
     }
 
     /// <summary>
@@ -56,16 +70,16 @@ internal class WindowsPlatform : DesktopPlatform
     internal override void RegisterHotkey(KeyCombo combo)
     {
         // 0x4000 is MOD_NOREPEAT, so holding the keys does not repeat the message. The cast
-        // assumes KeyModifiers bits line up with the Win32 modifier flags. A null window ties the
-        // hotkey to the registering thread's queue.
-        bool result = Win32.RegisterHotKey(IntPtr.Zero, GetIdForCombo(combo), 0x4000 | (uint)combo.Modifiers, KeyInterop.VirtualKeyFromKey(combo.Key));
+        // assumes KeyModifiers bits line up with the Win32 modifier flags. WM_HOTKEY goes to the
+        // hotkey window.
+        bool result = Win32.RegisterHotKey(hotkeyWindow, GetIdForCombo(combo), 0x4000 | (uint)combo.Modifiers, KeyInterop.VirtualKeyFromKey(combo.Key));
         if (!result)
             throw new InvalidHotkeyException();
     }
 
     internal override void UnregisterHotkey(KeyCombo combo)
     {
-        Win32.UnregisterHotKey(IntPtr.Zero, GetIdForCombo(combo));
+        Win32.UnregisterHotKey(hotkeyWindow, GetIdForCombo(combo));
     }
 
     /// <summary>

@@ -1,0 +1,19 @@
+using System;
+using System.Diagnostics;
+
+namespace BradaVan
+{
+	public static class ProcessHelper
+	{
+		/// <summary>
+		/// Starts a program with administrator rights: the runas verb on Windows, pkexec elsewhere.
+		/// </summary>
+		public static Process? StartAsAdmin(string fileName, string arguments = "")
+		{
+			var info = OperatingSystem.IsWindows()
+				? new ProcessStartInfo(fileName, arguments) { UseShellExecute = true, Verb = "runas" }
+				: new ProcessStartInfo("pkexec", $"\"{fileName}\" {arguments}".TrimEnd());
+			return Process.Start(info);
+		}
+	}
+}

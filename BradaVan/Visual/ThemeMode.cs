@@ -1,0 +1,9 @@
+namespace BradaVan.Visual
+{
+	public enum ThemeMode
+	{
+		Light,
+		Dark,
+		Accent
+	}
+}
