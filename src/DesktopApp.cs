@@ -25,8 +25,8 @@ namespace BradaVan.Desktop
 		public override void OnFrameworkInitialized()
 		{
 			base.OnFrameworkInitialized();
-			//optional: run startup actions
-			base.TaskManager.Run(InitializeApp);
+			//optional: run startup actions; waited for, so BaseApp shows the window after them
+			base.TaskManager.Run(InitializeApp).Wait();
 		}
 
 		protected override void InitializeFramework()

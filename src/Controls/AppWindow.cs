@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using Avalonia;
 using Avalonia.Controls;
+using Avalonia.Controls.Primitives;
 using Avalonia.Media;
 using Avalonia.Media.Imaging;
 using Avalonia.Styling;
@@ -143,6 +144,15 @@ public class AppWindow : Window
 	static AppWindow()
 	{
 		StartupLocationProperty.Changed.AddClassHandler<AppWindow>((window, _) => UpdateStartupLocation(window, true));
+	}
+
+	/// <summary>
+	/// The caption buttons of the template act on this window.
+	/// </summary>
+	protected override void OnApplyTemplate(TemplateAppliedEventArgs e)
+	{
+		base.OnApplyTemplate(e);
+		e.NameScope.Find<ModernCaptionButtons>("PART_CaptionButtons")?.Attach(this);
 	}
 
 	public AppWindow()

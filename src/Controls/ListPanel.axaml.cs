@@ -44,16 +44,22 @@ namespace BradaVan.Desktop.Controls
         /// </summary>
         public Avalonia.Controls.Controls Entries => EntriesPanel.Children;
 
+        static ListPanel()
+        {
+            OrientationProperty.Changed.AddClassHandler<ListPanel>((panel, _) => panel.InitializeTopContainer());
+        }
+
         public ListPanel()
         {
             InitializeComponent(true);
             // A resource reference, so the selection brush follows accent and theme changes unless
             // it is overwritten.
             this.SetResourceReference(SelectionBackgroundProperty, "SystemAccentBrush4");
+            InitializeTopContainer();
         }
 
         /// <summary>
-        /// Must be called after Orientation is set. Horizontal centres the top container along the
+        /// Runs whenever Orientation is set. Horizontal centres the top container along the
         /// top, vertical puts it at the left and centres it vertically. Other values leave it
         /// unchanged.
         /// </summary>

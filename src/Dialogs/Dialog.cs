@@ -85,14 +85,15 @@ namespace BradaVan.Desktop.Dialogs
                 throw new InvalidOperationException("This dialog has already been opened");
             
             var handler = GetHandlerFor(parent);
-            this.host = handler.CreateHostForDialog(this);
+            // A local copy, so the Closed handler can still be detached after Close clears the field.
+            var shown = this.host = handler.CreateHostForDialog(this);
 
             OnHostAttached(host);
             
             var taskSource = new TaskCompletionSource();
             // The handler is subscribed before host.Show(), so a Closed event raised during Show
             // is still seen; Take(1) then detaches it.
-            Observable.FromEventPattern(x => host.Closed += x, x => host.Closed -= x)
+            Observable.FromEventPattern(x => shown.Closed += x, x => shown.Closed -= x)
                 .Take(1)
                 .Subscribe(_ => taskSource.SetResult());
             host.Show();
@@ -159,12 +160,13 @@ namespace BradaVan.Desktop.Dialogs
                 throw new InvalidOperationException("This dialog has already been opened");
             
             var handler = GetHandlerFor(parent);
-            this.host = handler.CreateHostForDialog(this);
+            // A local copy, so the Closed handler can still be detached after Close clears the field.
+            var shown = this.host = handler.CreateHostForDialog(this);
 
             OnHostAttached(host);
             
             var taskSource = new TaskCompletionSource<T>();
-            Observable.FromEventPattern(x => host.Closed += x, x => host.Closed -= x)
+            Observable.FromEventPattern(x => shown.Closed += x, x => shown.Closed -= x)
                 .Take(1)
                 .Subscribe(_ => taskSource.SetResult(result));
             host.Show();
