@@ -16,7 +16,7 @@ namespace BradaVan.Desktop;
 /// A theme that implements the Modern Windows 11 styles. It holds its parts in Loaded, which is
 /// its only child.
 /// </summary>
-public class ModernTheme : Styles {
+public class ModernTheme : Styles, IResourceNode {
     public static readonly StyledProperty<Avalonia.Media.Color> AccentProperty =
         AvaloniaProperty.Register<ModernTheme, Avalonia.Media.Color>(nameof(Accent), Avalonia.Media.Color.FromUInt32(0x00_00_63_B1));
 
@@ -192,6 +192,19 @@ public class ModernTheme : Styles {
         darkMode = IncludeStyle(DarkModeUri);
         modern = IncludeStyle(ModernThemeUri);
         Add(Loaded);
+    }
+
+    /// <summary>
+    /// Looks in the modern and mode parts, then in the accent part before the fluent base, whose
+    /// own accent colours the accent part replaces; the collection itself asks the last part first.
+    /// </summary>
+    bool IResourceNode.TryGetResource(object key, ThemeVariant? theme, out object? value) {
+        if (Loaded is Styles styles
+            && (styles[ModernStyleIndex].TryGetResource(key, theme, out value)
+                || styles[ModeStyleIndex].TryGetResource(key, theme, out value)
+                || styles[AccentStyleIndex].TryGetResource(key, theme, out value)))
+            return true;
+        return TryGetResource(key, theme, out value);
     }
 
     protected override void OnPropertyChanged(AvaloniaPropertyChangedEventArgs change) {

@@ -16,8 +16,9 @@ public class AppTests
     public void MainWindowIsShownOnlyAfterTheStartupWork()
     {
         // The test application started as a program does; its main window is shown last.
-        Assert.True(TestApp.WaitFor(() => TestDesktopApp.Steps.Contains("Shown")));
-        Assert.Equal(new[] { "InitializeUI", "OnFrameworkInitialized", "InitializeApp", "Shown" }, TestDesktopApp.Steps);
+        var steps = ((TestDesktopApp)DesktopApp.Current!).Steps;
+        Assert.True(TestApp.WaitFor(() => steps.Contains("Shown")));
+        Assert.Equal(new[] { "InitializeUI", "OnFrameworkInitialized", "InitializeApp", "Shown" }, steps);
         var lifetime = (ClassicDesktopStyleApplicationLifetime)Application.Current!.ApplicationLifetime!;
         Assert.Equal("Main", lifetime.MainWindow!.Title);
     }

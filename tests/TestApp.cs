@@ -48,7 +48,7 @@ public class TestApp : BaseApp
 
 public class TestDesktopApp : DesktopApp
 {
-    public static readonly List<string> Steps = new();
+    public readonly List<string> Steps = new();
 
     protected internal override Window? InitializeUI()
     {
