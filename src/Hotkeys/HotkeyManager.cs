@@ -26,7 +26,7 @@ internal static class HotkeyManager
 
     internal static void Update(Hotkey hotkey, KeyCombo oldCombo)
     {
-        // Unregisters even if the old combo was not registered here; on Linux this throws.
+        // Unregisters even if the old combo was not registered here; on Linux this frees nothing.
         Free(oldCombo);
         hotkey.State = HotkeyState.Inactive;
 

@@ -12,7 +12,7 @@ namespace BradaVan.Desktop.Linux;
 
 
 /// <summary>
-/// Linux placeholder: progress and sound calls do nothing, and hotkey calls throw.
+/// Linux placeholder: progress and sound calls do nothing, and hotkey registration throws.
 /// </summary>
 [SupportedOSPlatform("Linux")]
 public class LinuxPlatform : DesktopPlatform
@@ -31,14 +31,15 @@ public class LinuxPlatform : DesktopPlatform
 
     internal override void RegisterHotkey(KeyCombo combo)
     {
-        // HotkeyManager catches only InvalidHotkeyException, so this escapes from Activate and
-        // Combo changes.
+        // HotkeyManager catches only InvalidHotkeyException, so this escapes from Activate.
         throw new PlatformNotSupportedException();
     }
 
+    /// <summary>
+    /// Nothing can be registered here, so there is nothing to free; Combo changes work.
+    /// </summary>
     internal override void UnregisterHotkey(KeyCombo combo)
     {
-        throw new PlatformNotSupportedException();
     }
 
     protected override void PlaySystemSound(SystemSounds sound, bool async)
