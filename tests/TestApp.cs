@@ -35,13 +35,18 @@ public class TestApp : BaseApp
     protected override DesktopApp CreateApp() => new TestDesktopApp();
 
     /// <summary>
-    /// Pumps the UI thread until the condition holds, for at most five seconds.
+    /// Runs the UI thread's loop, timers included, until the condition holds, for at most five
+    /// seconds.
     /// </summary>
     public static bool WaitFor(System.Func<bool> condition)
     {
         var end = System.DateTime.Now.AddSeconds(5);
         while (!condition() && System.DateTime.Now < end)
-            Dispatcher.UIThread.RunJobs();
+        {
+            var frame = new DispatcherFrame();
+            DispatcherTimer.RunOnce(() => frame.Continue = false, System.TimeSpan.FromMilliseconds(10));
+            Dispatcher.UIThread.PushFrame(frame);
+        }
         return condition();
     }
 }
