@@ -17,7 +17,8 @@ namespace BradaVan
 		/// <param name="fallback">Used while the followed value is not an I18nManager.</param>
 		public LocalizedMessage(IObservable<object?>? i18n, I18nManager? fallback, string key, params object[] format)
 		{
-			this.i18n = i18n ?? Observable.Return<object?>(null);
+			// Never completes, as bindings end with their source.
+			this.i18n = i18n ?? Observable.Never<object?>().StartWith((object?)null);
 			this.fallback = fallback;
 			this.key = key;
 			this.format = format;
