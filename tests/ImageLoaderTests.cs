@@ -27,6 +27,7 @@ public class ImageLoaderTests : IDisposable
     {
         private readonly string root;
         public readonly List<Stream> Processed = new();
+        public TimeSpan LifeSpan = TimeSpan.FromMinutes(30);
 
         public TestLoader(string root) : base(Manager(root)) => this.root = root;
 
@@ -41,6 +42,7 @@ public class ImageLoaderTests : IDisposable
         protected override string? CacheName => "cache";
         protected override string? CacheDir => Path.Combine(root, "cache");
         protected override string? CacheProvider => "files";
+        protected override TimeSpan CacheLifeSpan => LifeSpan;
 
         protected override Stream ProcessImage(Stream imageStream, bool isRemote)
         {
@@ -115,5 +117,12 @@ public class ImageLoaderTests : IDisposable
         Assert.True(TestApp.WaitFor(() => second.Source is not null));
         Assert.Equal(6, Width(second));
         Assert.Equal(1, requests);
+
+        // An outdated cached file is used as it is only when it is preferred.
+        loader.LifeSpan = TimeSpan.Zero;
+        await loader.LoadAsync("photo3", "photo.png", true, new Image(), uri);
+        Assert.Equal(1, requests);
+        await loader.LoadAsync("photo4", "photo.png", false, new Image(), uri);
+        Assert.Equal(2, requests);
     }
 }

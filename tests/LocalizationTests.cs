@@ -31,6 +31,8 @@ public class LocalizationTests
         window.Show();
 
         Assert.Equal("Save (en)", view.Save.Content);
+        // The view's own ModernTheme gives it the Dark look.
+        Assert.Equal(Avalonia.Styling.ThemeVariant.Dark, view.Save.ActualThemeVariant);
         Assert.Equal("Saves the file (en)", ToolTip.GetTip(view.Save));
         Assert.Equal("Hint (en)", view.Hint.Text);
 
