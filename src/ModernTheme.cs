@@ -199,12 +199,11 @@ public class ModernTheme : Styles, IResourceNode {
     /// own accent colours the accent part replaces; the collection itself asks the last part first.
     /// </summary>
     bool IResourceNode.TryGetResource(object key, ThemeVariant? theme, out object? value) {
-        if (Loaded is Styles styles
-            && (styles[ModernStyleIndex].TryGetResource(key, theme, out value)
-                || styles[ModeStyleIndex].TryGetResource(key, theme, out value)
-                || styles[AccentStyleIndex].TryGetResource(key, theme, out value)))
-            return true;
-        return TryGetResource(key, theme, out value);
+        var styles = (Styles)Loaded;
+        return styles[ModernStyleIndex].TryGetResource(key, theme, out value)
+               || styles[ModeStyleIndex].TryGetResource(key, theme, out value)
+               || styles[AccentStyleIndex].TryGetResource(key, theme, out value)
+               || fluent.TryGetResource(key, theme, out value);
     }
 
     protected override void OnPropertyChanged(AvaloniaPropertyChangedEventArgs change) {
