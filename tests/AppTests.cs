@@ -34,8 +34,10 @@ public class AppTests
         Assert.True(TestApp.WaitFor(() => window is not null));
         var dialog = window!.GetVisualDescendants().OfType<ComplexDialog>().Single();
         Assert.Equal(DialogIcon.Shield, dialog.Icon);
+        Assert.True(DialogTests.Draws(dialog.IconImage));
         var buttons = dialog.GetVisualDescendants().OfType<Button>().Where(b => b.Parent is StackPanel { Name: "ButtonPanel" }).ToList();
         Assert.Equal(2, buttons.Count);
+        Assert.True(DialogTests.Draws(buttons[0].GetVisualDescendants().OfType<Projektanker.Icons.Avalonia.Icon>().Single()));
         buttons.Last().RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
 
         Assert.True(TestApp.WaitFor(() => task.IsCompleted));

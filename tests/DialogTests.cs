@@ -1,13 +1,18 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using System;
+using System.Runtime.InteropServices;
+using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
 using Avalonia.Interactivity;
 using Avalonia.LogicalTree;
+using Avalonia.Media.Imaging;
 using Avalonia.Threading;
 using BradaVan.Desktop.Controls;
 using BradaVan.Desktop.Dialogs;
+using Projektanker.Icons.Avalonia;
 using Xunit;
 using static BradaVan.Windows.WindowsSystem;
 
@@ -19,6 +24,21 @@ public class DialogTests
 
     private static Button ButtonNamed(StackPanel panel, string text) =>
         panel.Children.OfType<Button>().Single(b => b.Content as string == text);
+
+    /// <summary>
+    /// Whether the laid-out icon paints any pixel.
+    /// </summary>
+    internal static bool Draws(Icon icon)
+    {
+        var size = new PixelSize((int)icon.Bounds.Width, (int)icon.Bounds.Height);
+        using var bitmap = new RenderTargetBitmap(size);
+        bitmap.Render(icon);
+        var pixels = new byte[size.Width * size.Height * 4];
+        var handle = GCHandle.Alloc(pixels, GCHandleType.Pinned);
+        bitmap.CopyPixels(new PixelRect(size), handle.AddrOfPinnedObject(), pixels.Length, size.Width * 4);
+        handle.Free();
+        return Array.Exists(pixels, b => b != 0);
+    }
 
     /// <summary>
     /// A shown window whose content panel holds an OverlayManager, as a program lays one out.
@@ -93,9 +113,11 @@ public class DialogTests
         Assert.False(dialog.TitleText.IsVisible);
         Assert.Equal("Le disque est plein", dialog.Text);
         Assert.Equal("Afficher", dialog.ShowDetailsLabel.Content);
+        Assert.True(Draws(dialog.ShowDetailsIcon));
         Click(dialog.ShowDetails);
         Assert.True(dialog.DetailsExpanded);
         Assert.Equal("Masquer", dialog.ShowDetailsLabel.Content);
+        Assert.True(Draws(dialog.ShowDetailsIcon));
         Click(dialog.ShowDetails);
         Assert.False(dialog.DetailsExpanded);
 

@@ -137,7 +137,7 @@ namespace BradaVan.Desktop.Dialogs
         }
         #endregion
         
-        private const string ElevationIcon = "mdi-shield-half-full";
+        private const string ElevationIcon = "fa-shield-halved";
         private readonly List<Icon> shieldIcons = new List<Icon>();
         /// <summary>
         /// Designer-only constructor; at runtime it throws, so real dialogs must go through the
