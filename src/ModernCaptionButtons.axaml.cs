@@ -24,8 +24,8 @@ public partial class ModernCaptionButtons : CaptionButtons {
     }
         
     /// <summary>
-    /// The maximize/restore button toggles full screen through the base caption logic rather than
-    /// plain maximize, so any change here alters what that button does.
+    /// The full-screen button toggles full screen through the base caption logic; shown only in
+    /// full screen, it takes the window back to the state it had before.
     /// </summary>
     private void OnMaxrestoreUpdated(object sender, RoutedEventArgs e) {
         OnToggleFullScreen();

@@ -38,12 +38,36 @@ public class ControlTests
         window.ShowIcon = false;
         Assert.False(image.IsVisible);
 
-        CaptionButton(window, "windowRestore").RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
-        Assert.Equal(WindowState.FullScreen, window.WindowState);
         bool closed = false;
         window.Closed += (_, _) => closed = true;
         CaptionButton(window, "windowClose").RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
         Assert.True(closed);
+    }
+
+    [AvaloniaFact]
+    public void CaptionButtonsMaximizeRestoreAndLeaveFullScreen()
+    {
+        var window = new AppWindow();
+        window.Show();
+        var restore = CaptionButton(window, "windowRestore");
+        var fullScreen = CaptionButton(window, "windowFullScreen");
+
+        restore.RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+        Assert.Equal(WindowState.Maximized, window.WindowState);
+        restore.RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+        Assert.Equal(WindowState.Normal, window.WindowState);
+
+        Assert.False(fullScreen.IsVisible);
+        window.WindowState = WindowState.FullScreen;
+        Assert.True(fullScreen.IsEffectivelyVisible);
+        Assert.False(restore.IsVisible);
+        fullScreen.RaiseEvent(new RoutedEventArgs(Button.ClickEvent));
+        Assert.Equal(WindowState.Normal, window.WindowState);
+        Assert.False(fullScreen.IsVisible);
+
+        window.CanResize = false;
+        Assert.False(restore.IsEnabled);
+        window.Close();
     }
 
     [AvaloniaFact]

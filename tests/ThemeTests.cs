@@ -1,9 +1,11 @@
+using System.Linq;
 using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
 using Avalonia.Media;
 using Avalonia.Styling;
 using Avalonia.Threading;
+using Avalonia.VisualTree;
 using BradaVan.Desktop.Controls;
 using BradaVan.Desktop.Extensions;
 using BradaVan.Visual;
@@ -21,9 +23,11 @@ public class ThemeTests
     {
         var theme = new ModernTheme { Mode = ThemeMode.Light };
         var content = new Border();
-        var window = new Window { Content = content };
+        var window = new AppWindow { Width = 600, Content = content };
         window.Styles.Add(theme);
         window.Show();
+        var captionButtons = window.GetVisualDescendants().OfType<ModernCaptionButtons>().Single();
+        var captionBounds = captionButtons.Bounds;
 
         Assert.Equal(ThemeVariant.Light, content.ActualThemeVariant);
         Assert.Equal(Color.Parse("#FFF3F3F3"), Find(content, "IdealBackgroundColor"));
@@ -33,6 +37,9 @@ public class ThemeTests
         Dispatcher.UIThread.RunJobs();
         Assert.Equal(ThemeVariant.Dark, content.ActualThemeVariant);
         Assert.Equal(Color.Parse("#FF202020"), Find(content, "IdealBackgroundColor"));
+        // The restyle keeps the caption buttons where they were, at the right edge.
+        window.UpdateLayout();
+        Assert.Equal(captionBounds, captionButtons.Bounds);
         window.Close();
     }
 
