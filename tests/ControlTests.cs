@@ -116,6 +116,25 @@ public class ControlTests
         Assert.Throws<InvalidOperationException>(() => panel.Children.Add(new Border()));
     }
 
+    private class SideFlyout : ModalFlyout
+    {
+    }
+
+    [AvaloniaFact]
+    public void AFlyoutStandsAtTheSideItsPositionNames()
+    {
+        var manager = new OverlayManager();
+        var flyout = new SideFlyout { Position = FlyoutPosition.Right, Content = new Border { Width = 100 } };
+        manager.Flyouts.Add(flyout);
+        var window = new Window { Width = 600, Height = 300, Content = manager };
+        window.Show();
+
+        flyout.Open();
+        window.UpdateLayout();
+
+        Assert.Equal(new Rect(500, 0, 100, 300), flyout.Bounds);
+    }
+
     [AvaloniaFact]
     public void ListPanelTopContainerFollowsOrientation()
     {

@@ -8,6 +8,7 @@ using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
 using Avalonia.Interactivity;
 using Avalonia.LogicalTree;
+using Avalonia.Media;
 using Avalonia.Media.Imaging;
 using Avalonia.Threading;
 using BradaVan.Desktop.Controls;
@@ -75,6 +76,9 @@ public class DialogTests
         var dialog = InOverlay<MessageDialog>(manager);
 
         Assert.Contains(OverlayManager.DialogOpenClass, ((Control)manager.Content!).Classes);
+        // The Dark overlay draws its own background and text over the Light window.
+        Assert.Equal(Colors.Black, ((ISolidColorBrush)manager.Dialogs.OfType<DialogOverlay>().Single().Background!).Color);
+        Assert.Equal(Colors.White, ((ISolidColorBrush)dialog.MainText.Foreground!).Color);
         Assert.True(dialog.TitleText.IsVisible);
         Assert.Equal("Editor", dialog.TitleText.Content);
         Assert.Equal(new[] { "Yes", "No", "Cancel" }, dialog.ButtonPanel.Children.OfType<Button>().Select(b => b.Content));

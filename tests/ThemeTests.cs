@@ -83,6 +83,7 @@ public class ThemeTests
 
         Assert.Equal(ThemeVariant.Dark, inner.ActualThemeVariant);
         Assert.Equal(Color.Parse("#FF202020"), Find(inner, "IdealBackgroundColor"));
+        Assert.Equal(Colors.White, ((ISolidColorBrush)overlay.Foreground!).Color);
         Assert.Equal(ThemeVariant.Light, window.ActualThemeVariant);
         window.Close();
     }
