@@ -8,11 +8,11 @@ namespace BradaVan
 		/// <summary>
 		/// Starts a program with administrator rights: the runas verb on Windows, pkexec elsewhere.
 		/// </summary>
-		public static Process? StartAsAdmin(string fileName, string arguments = "")
+		public static Process? StartAsAdmin(string fileName)
 		{
 			var info = OperatingSystem.IsWindows()
-				? new ProcessStartInfo(fileName, arguments) { UseShellExecute = true, Verb = "runas" }
-				: new ProcessStartInfo("pkexec", $"\"{fileName}\" {arguments}".TrimEnd());
+				? new ProcessStartInfo(fileName) { UseShellExecute = true, Verb = "runas" }
+				: new ProcessStartInfo("pkexec", $"\"{fileName}\"");
 			return Process.Start(info);
 		}
 	}

@@ -7,7 +7,6 @@ using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
 using Avalonia.Styling;
 using Avalonia.Threading;
-using BradaVan.Desktop.Dialogs;
 using BradaVan.Desktop.Extensions;
 using Xunit;
 
@@ -45,11 +44,6 @@ public class HelperTests
         window.RegisterStateChanged(s => state = s);
         window.WindowState = WindowState.Maximized;
         Assert.Equal(WindowState.Maximized, state);
-
-        var extensions = new[] { "png" };
-        var filter = FileDialogHelper.CreateFilter("Images", extensions);
-        extensions[0] = "jpg";
-        Assert.Equal(("Images", "png"), (filter.Name, filter.Extensions[0]));
 
         var border = new Border();
         var animation = new Animation

@@ -34,7 +34,7 @@ public class ImageLoaderTests : IDisposable
         private static ResourceManager Manager(string root)
         {
             var manager = new ResourceManager();
-            manager.AddDirectory("files", root);
+            manager.AddProvider("files", path => File.Exists(Path.Combine(root, path)) ? File.OpenRead(Path.Combine(root, path)) : null);
             return manager;
         }
 

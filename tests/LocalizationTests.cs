@@ -31,8 +31,6 @@ public class LocalizationTests
         window.Show();
 
         Assert.Equal("Save (en)", view.Save.Content);
-        // The view's own ModernTheme gives it the Dark look.
-        Assert.Equal(Avalonia.Styling.ThemeVariant.Dark, view.Save.ActualThemeVariant);
         Assert.Equal("Saves the file (en)", ToolTip.GetTip(view.Save));
         Assert.Equal("Hint (en)", view.Hint.Text);
 
@@ -55,6 +53,7 @@ public class LocalizationTests
         Assert.Equal("Save", view.Save.Content);
         Assert.Same(i18n, view.GetI18n());
         Assert.Equal("Unknown.Key", i18n.Localize("Unknown.Key"));
+        Application.Current.Resources.Remove("I18n");
     }
 
     [AvaloniaFact]

@@ -16,15 +16,6 @@ namespace BradaVan.IO
 		/// </summary>
 		public void AddProvider(string name, Func<string, Stream?> provider) => providers[name] = provider;
 
-		/// <summary>
-		/// Adds a provider for the files under a directory.
-		/// </summary>
-		public void AddDirectory(string name, string directory) => AddProvider(name, path =>
-		{
-			string file = Path.Combine(directory, path);
-			return File.Exists(file) ? File.OpenRead(file) : null;
-		});
-
 		public bool TryGetResourceStream(ResourcePath path, out Stream stream)
 		{
 			stream = providers.TryGetValue(path.Provider, out var provider) ? provider(path.Path)! : null!;

@@ -25,21 +25,4 @@ namespace BradaVan.Desktop.Dialogs
 
         void Close();
     }
-
-    /// <summary>
-    /// Creates the host that shows a dialog.
-    /// </summary>
-    public interface IDialogHandler
-    {
-        IDialogHost CreateHostForDialog(Dialog dialog);
-    }
-
-    public enum DialogIcon
-    {
-        Information,
-        Question,
-        Warning,
-        Error,
-        Shield
-    }
 }

@@ -81,24 +81,25 @@ public partial class MessageDialog : Dialog<DialogStandardResult>
 
 		Text = i18n is not null ? i18n.Localize($"Dialog.{message}") : message;
 		Title = i18n is not null ? i18n.Localize($"Dialog.Title.{title}") : title;
-		Subtitle = subtitle is not null && i18n is not null ? i18n.Localize($"Dialog.Subtitle.{subtitle}") : subtitle!;
+		Subtitle = subtitle is not null && i18n is not null ? i18n.Localize($"Dialog.Subtitle.{subtitle}") : subtitle;
 		Icon = icon;
 		Buttons = buttons;
-		Details = details!;
+		Details = details;
 		DetailsExpanded = detailsExpanded;
 		DetailsExpandedText = detailsExpandedText ?? (i18n is not null ? i18n.Localize("Label.DetailsExpanded") : "Hide details");
 		DetailsCollapsedText = detailsCollapsedText ?? (i18n is not null ? i18n.Localize("Label.DetailsCollapsed") : "Show details");
 		ShowDetails.IsVisible = !string.IsNullOrWhiteSpace(details);
 		ShowDetailsLabel.Content = DetailsExpanded ? DetailsExpandedText : DetailsCollapsedText;
 
-		IconImage.Value = icon switch
-		{
-			DialogIcon.Shield => "fa-shield-halved",
-			DialogIcon.Information => "mdi-information",
-			DialogIcon.Error => "mdi-alert-octagon",
-			DialogIcon.Warning => "mdi-alert-circle",
-			_ => null
-		};
+		// Other icon values leave IconImage unset.
+		if (Icon == DialogIcon.Shield)
+			IconImage.Value = "fa-shield-halved";
+		else if (Icon == DialogIcon.Information)
+			IconImage.Value = "mdi-information";
+		else if (Icon == DialogIcon.Error)
+			IconImage.Value = "mdi-alert-octagon";
+		else if (Icon == DialogIcon.Warning)
+			IconImage.Value = "mdi-alert-circle";
 
 		// One button per flag, in the order of the flags.
 		foreach (DialogButtons button in Enum.GetValues<DialogButtons>())

@@ -36,7 +36,9 @@ public class LinuxPlatform : DesktopPlatform
     }
 
     /// <summary>
-    /// Nothing can be registered here, so there is nothing to free; Combo changes work.
+    /// Nothing can be registered here, so there is nothing to free: a Combo change of a hotkey
+    /// that was never activated works, while one whose Activate threw stays listed and throws
+    /// again on its next Combo change.
     /// </summary>
     internal override void UnregisterHotkey(KeyCombo combo)
     {

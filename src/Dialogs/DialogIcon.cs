@@ -1,0 +1,11 @@
+namespace BradaVan.Desktop.Dialogs
+{
+    public enum DialogIcon
+    {
+        Information,
+        Question,
+        Warning,
+        Error,
+        Shield
+    }
+}
