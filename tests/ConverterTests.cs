@@ -1,6 +1,7 @@
 using System.Globalization;
 using Avalonia;
 using Avalonia.Controls;
+using Avalonia.Headless.XUnit;
 using Avalonia.Layout;
 using Avalonia.Media;
 using Xunit;
@@ -19,7 +20,7 @@ public class ConverterTests
 
     private static Color ColorOf(object? brush) => ((ISolidColorBrush)brush!).Color;
 
-    [Fact]
+    [AvaloniaFact]
     public void AutoCollapseHidesEmptyValues()
     {
         Assert.Equal(false, Convert(Converters.AutoCollapse, null));
@@ -29,7 +30,7 @@ public class ConverterTests
         Assert.Equal(true, Convert(Converters.AutoCollapse, "text"));
     }
 
-    [Fact]
+    [AvaloniaFact]
     public void ColorTransformShiftsForContrast()
     {
         var gray = new SolidColorBrush(Color.Parse("#808080"));
@@ -39,7 +40,7 @@ public class ConverterTests
         Assert.Same(Brushes.Black, Convert(Converters.ColorTransform, Colors.White, "#FFFFFF"));
     }
 
-    [Fact]
+    [AvaloniaFact]
     public void MultiValueConvertersPickByTheirFirstValue()
     {
         Assert.Same(Brushes.Red, Convert(Converters.WindowActive, true, Brushes.Red, Brushes.Blue));
@@ -55,7 +56,7 @@ public class ConverterTests
         Assert.Equal(new Thickness(), Convert(Converters.WindowContentMargin, margin));
     }
 
-    [Fact]
+    [AvaloniaFact]
     public void NumberConvertersFallBackToZero()
     {
         Assert.Equal(3.0, Convert(Converters.ThicknessToDouble, new Thickness(3, 1, 2, 4)));

@@ -8,6 +8,9 @@ using BradaVan.Desktop;
 using BradaVan.Desktop.Controls;
 
 [assembly: AvaloniaTestApplication(typeof(BradaVan.Desktop.Tests.TestApp))]
+// One application for the run, started once as a program starts it: a per-test application would
+// leave its startup work running into the next test's.
+[assembly: AvaloniaTestIsolation(AvaloniaTestIsolationLevel.PerAssembly)]
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 namespace BradaVan.Desktop.Tests;
