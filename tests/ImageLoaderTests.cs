@@ -34,7 +34,11 @@ public class ImageLoaderTests : IDisposable
         private static ResourceManager Manager(string root)
         {
             var manager = new ResourceManager();
-            manager.AddProvider("files", path => File.Exists(Path.Combine(root, path)) ? File.OpenRead(Path.Combine(root, path)) : null);
+            manager.AddProvider("files", path =>
+            {
+                string file = Path.Combine(root, path);
+                return File.Exists(file) ? File.OpenRead(file) : null;
+            });
             return manager;
         }
 

@@ -65,8 +65,6 @@ namespace Projektanker.Icons.Avalonia.FontAwesome
             {
                 JsonElement styles = icon.Value.GetProperty("svg");
                 JsonElement style = styles.TryGetProperty("solid", out JsonElement solid) ? solid : styles.EnumerateObject().First().Value;
-                if (style.GetProperty("path").ValueKind != JsonValueKind.String)
-                    continue;
                 string path = style.GetProperty("path").GetString()!;
                 paths[icon.Name] = path;
                 if (icon.Value.TryGetProperty("aliases", out JsonElement aliases) && aliases.TryGetProperty("names", out JsonElement names))
