@@ -2,12 +2,14 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using Avalonia;
+using Avalonia.Animation;
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
 using Avalonia.Interactivity;
 using Avalonia.Layout;
 using Avalonia.Media.Imaging;
 using Avalonia.Platform;
+using Avalonia.Styling;
 using Avalonia.VisualTree;
 using BradaVan.Desktop.Controls;
 using Xunit;
@@ -114,6 +116,21 @@ public class ControlTests
         first.Hide();
         Assert.False(panel.IsVisible);
         Assert.Throws<InvalidOperationException>(() => panel.Children.Add(new Border()));
+
+        // A close animation keeps the panel visible and :closing only until it ends.
+        first.CloseAnimation = second.CloseAnimation = new Animation
+        {
+            Duration = TimeSpan.FromMilliseconds(10),
+            Children = { new KeyFrame { Cue = new Cue(1), Setters = { new Setter(Avalonia.Visual.OpacityProperty, 1.0) } } }
+        };
+        first.Open();
+        second.Open();
+        first.Hide();
+        second.Hide();
+        Assert.True(panel.IsVisible);
+        Assert.Contains(OverlayPanel.ClosingState, panel.Classes);
+        Assert.True(TestApp.WaitFor(() => !panel.IsVisible));
+        Assert.DoesNotContain(OverlayPanel.ClosingState, panel.Classes);
     }
 
     private class SideFlyout : ModalFlyout

@@ -49,6 +49,7 @@ namespace BradaVan.Desktop.Controls
                     {
                         flyout.Opened += OnOverlayStateChanged;
                         flyout.Closed += OnOverlayStateChanged;
+                        flyout.PropertyChanged += OnOverlayPropertyChanged;
                     }
                     else
                         throw new InvalidOperationException("A FlyoutManager can only contain children of type ModalFlyout");
@@ -59,6 +60,7 @@ namespace BradaVan.Desktop.Controls
                     {
                         flyout.Opened -= OnOverlayStateChanged;
                         flyout.Closed -= OnOverlayStateChanged;
+                        flyout.PropertyChanged -= OnOverlayPropertyChanged;
                     }
 
             if (e.NewItems is not null || e.OldItems is not null)
@@ -132,6 +134,14 @@ namespace BradaVan.Desktop.Controls
         private void OnOverlayStateChanged(object? sender, EventArgs e)
         {
             UpdateState();
+        }
+
+        private void OnOverlayPropertyChanged(object? sender, AvaloniaPropertyChangedEventArgs e)
+        {
+            // An overlay with a close animation is hidden only when the animation ends, after its
+            // Closed event.
+            if (e.Property == IsVisibleProperty)
+                UpdateState();
         }
     }
 }
