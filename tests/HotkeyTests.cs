@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Reflection;
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
 using Avalonia.Input;
@@ -6,6 +8,7 @@ using Avalonia.Media;
 using Avalonia.Threading;
 using BradaVan.Desktop.Controls;
 using BradaVan.Desktop.Hotkeys;
+using BradaVan.Threading.Tasks;
 using Xunit;
 
 namespace BradaVan.Desktop.Tests;
@@ -82,5 +85,45 @@ public class HotkeyTests
 
         Assert.Equal(HotkeyState.Invalid, first.State);
         Assert.Equal(HotkeyState.Invalid, second.State);
+    }
+
+    /// <summary>
+    /// A platform that registers hotkeys, as Windows does, and keeps the combos it holds.
+    /// </summary>
+    private class RegisteringPlatform : DesktopPlatform
+    {
+        public readonly HashSet<KeyCombo> Registered = new();
+        internal override void RegisterServices() { }
+        internal override void SetTaskBarProgressState(IntPtr window, ProgressState state) { }
+        internal override void SetTaskBarProgressValue(IntPtr window, double value) { }
+        internal override void RegisterHotkey(KeyCombo combo) => Registered.Add(combo);
+        internal override void UnregisterHotkey(KeyCombo combo) => Registered.Remove(combo);
+        protected override void PlaySystemSound(SystemSounds sound, bool async) { }
+    }
+
+    [AvaloniaFact]
+    public void AnInactiveHotkeyLeavingACombinationKeepsItsActiveHolderRegistered()
+    {
+        var current = typeof(DesktopPlatform).GetField("currentPlatform", BindingFlags.NonPublic | BindingFlags.Static)!;
+        var linux = current.GetValue(null);
+        var platform = new RegisteringPlatform();
+        current.SetValue(null, platform);
+        try
+        {
+            var active = new Hotkey(Key.F8, KeyModifiers.Control);
+            active.Activate();
+            var inactive = new Hotkey(Key.F8, KeyModifiers.Control);
+
+            inactive.Combo = new KeyCombo(Key.F9, KeyModifiers.Control);
+
+            Assert.Equal(HotkeyState.Active, active.State);
+            Assert.Contains(active.Combo, platform.Registered);
+            active.Deactivate();
+            Assert.Empty(platform.Registered);
+        }
+        finally
+        {
+            current.SetValue(null, linux);
+        }
     }
 }

@@ -26,8 +26,10 @@ internal static class HotkeyManager
 
     internal static void Update(Hotkey hotkey, KeyCombo oldCombo)
     {
-        // Unregisters even if the old combo was not registered here; on Linux this frees nothing.
-        Free(oldCombo);
+        // Frees the old combo only where this hotkey held it, so an active sibling keeps its
+        // registration; on Linux this frees nothing.
+        if (hotkey.State == HotkeyState.Active)
+            Free(oldCombo);
         hotkey.State = HotkeyState.Inactive;
 
         // The old combo is rechecked first so a sibling left alone on it can register. The changed
