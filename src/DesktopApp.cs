@@ -47,9 +47,10 @@ namespace BradaVan.Desktop
 	        // Only the "Ok" button starts the elevated copy; this process keeps running either
 	        // way.
 	        if (launchAdmin.Result == "Ok") {
-		        var filename = System.Diagnostics.Process.GetCurrentProcess().MainModule?.FileName;
+		        using var current = System.Diagnostics.Process.GetCurrentProcess();
+		        var filename = current.MainModule?.FileName;
 		        if (filename != null) {
-			        ProcessHelper.StartAsAdmin(filename);
+			        ProcessHelper.StartAsAdmin(filename)?.Dispose();
 		        } else {
 			        // Thrown when the process has no main module file name to relaunch.
 			        throw new Exception("Unable to find the application's executable");

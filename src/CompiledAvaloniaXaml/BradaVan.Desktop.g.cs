@@ -65,10 +65,15 @@ namespace CompiledAvaloniaXaml {
             fullScreenPathStyle.Setters.Add(new Avalonia.Styling.Setter(Avalonia.Controls.Shapes.Path.DataProperty, Avalonia.Media.Geometry.Parse("M2048 2048v-819h-205v469l-1493 -1493h469v-205h-819v819h205v-469l1493 1493h-469v205h819z")));
             styles.Add(fullScreenPathStyle);
 
+            Avalonia.Styling.Style inFullScreenStyle = new Avalonia.Styling.Style {
+                        Selector = Avalonia.Styling.Selectors.Class(ButtonInside(captionButtons, ":fullscreen"), "windowFullScreen"),
+                    };
+            inFullScreenStyle.Setters.Add(new Avalonia.Styling.Setter(Avalonia.Visual.IsVisibleProperty, true));
+            styles.Add(inFullScreenStyle);
+
             Avalonia.Styling.Style inFullScreenPathStyle = new Avalonia.Styling.Style {
                         Selector = PathOf(Avalonia.Styling.Selectors.Class(ButtonInside(captionButtons, ":fullscreen"), "windowFullScreen")),
                     };
-            inFullScreenPathStyle.Setters.Add(new Avalonia.Styling.Setter(Avalonia.Visual.IsVisibleProperty, true));
             inFullScreenPathStyle.Setters.Add(new Avalonia.Styling.Setter(Avalonia.Controls.Shapes.Path.DataProperty, Avalonia.Media.Geometry.Parse("M205 1024h819v-819h-205v469l-674 -674l-145 145l674 674h-469v205zM1374 1229h469v-205h-819v819h205v-469l674 674l145 -145z")));
             styles.Add(inFullScreenPathStyle);
 

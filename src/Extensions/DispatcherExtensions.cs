@@ -68,13 +68,13 @@ public static class DispatcherExtensions
         {
             var timer = new DispatcherTimer(delay.Value, priority ?? DispatcherPriority.Normal, (sender, _) =>
             {
-                // The action runs before the timer stops, so if it throws, the timer is never
-                // stopped.
-                action();
+                // The timer stops before the action runs, so an action that throws is not run
+                // again.
                 if (sender is not DispatcherTimer t)
                     throw new InvalidCastException("Invalid timer object");
 
                 t.Stop();
+                action();
             });
 
             timer.Start();
