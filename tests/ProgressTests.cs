@@ -56,14 +56,16 @@ public class ProgressTests
         manager.AddMonitor(new AvaloniaTaskMonitor(bar, label));
         manager.AddMonitor(cursor);
 
-        manager.Run(() =>
+        // Waited for with the UI thread's loop running, since the cursor monitor sets the cursor
+        // on the UI thread and waits for it.
+        var task = manager.Run(() =>
         {
             manager.ProgressState = ProgressState.Normal;
             manager.Progress = 0.5;
             manager.OnMessageSent("Copying");
-        }).Wait();
+        });
 
-        Assert.True(TestApp.WaitFor(() => bar.Value == 50 && (string?)label.Content == "Copying"));
+        Assert.True(TestApp.WaitFor(() => task.IsCompleted && bar.Value == 50 && (string?)label.Content == "Copying"));
         Assert.NotNull(element.Cursor);
         manager.ProgressState = ProgressState.Idle;
         Assert.Null(element.Cursor);
