@@ -103,10 +103,10 @@ namespace BradaVan.Desktop.Controls
             if (IsOpen == false)
                 return;
 
-            CancelEventArgs canceLEvnt = new();
-            Closing?.Invoke(this, canceLEvnt);
+            CancelEventArgs cancelArgs = new();
+            Closing?.Invoke(this, cancelArgs);
 
-            if (canceLEvnt.Cancel)
+            if (cancelArgs.Cancel)
                 return;
 
             // While :closing is set, UpdateVisibility keeps the overlay visible, so the close
@@ -167,7 +167,7 @@ namespace BradaVan.Desktop.Controls
                 IsVisible = visible;
         }
 
-        private void UpdateTheme(ThemeMode? obj)
+        private void UpdateTheme(ThemeMode? theme)
         {
             // Any earlier per-overlay theme is removed first, so theme changes never stack. The
             // decrement keeps the index right after RemoveAt.
@@ -188,8 +188,8 @@ namespace BradaVan.Desktop.Controls
                 // accent wins.
                 if (Parent is not null && Parent.TryFindResource("SystemAccentColor", out object resource))
                     accentColor = resource as Color?;
-                if (!accentColor.HasValue && Application.Current is not null && Application.Current.TryFindResource("SystemAccentColor", out object coloro))
-                    accentColor = coloro as Color?;
+                if (!accentColor.HasValue && Application.Current is not null && Application.Current.TryFindResource("SystemAccentColor", out object applicationResource))
+                    accentColor = applicationResource as Color?;
 
                 // An accent colour is required, so setting Theme throws when neither source
                 // defines SystemAccentColor.

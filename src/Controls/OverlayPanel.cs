@@ -45,22 +45,22 @@ namespace BradaVan.Desktop.Controls
             // processing has already added it.
             if (e.NewItems is not null)
                 foreach (object? item in e.NewItems)
-                    if (item is ModalOverlay flyout)
+                    if (item is ModalOverlay overlay)
                     {
-                        flyout.Opened += OnOverlayStateChanged;
-                        flyout.Closed += OnOverlayStateChanged;
-                        flyout.PropertyChanged += OnOverlayPropertyChanged;
+                        overlay.Opened += OnOverlayStateChanged;
+                        overlay.Closed += OnOverlayStateChanged;
+                        overlay.PropertyChanged += OnOverlayPropertyChanged;
                     }
                     else
                         throw new InvalidOperationException("A FlyoutManager can only contain children of type ModalFlyout");
 
             if (e.OldItems is not null)
                 foreach (object? item in e.OldItems)
-                    if (item is ModalOverlay flyout)
+                    if (item is ModalOverlay overlay)
                     {
-                        flyout.Opened -= OnOverlayStateChanged;
-                        flyout.Closed -= OnOverlayStateChanged;
-                        flyout.PropertyChanged -= OnOverlayPropertyChanged;
+                        overlay.Opened -= OnOverlayStateChanged;
+                        overlay.Closed -= OnOverlayStateChanged;
+                        overlay.PropertyChanged -= OnOverlayPropertyChanged;
                     }
 
             if (e.NewItems is not null || e.OldItems is not null)
@@ -83,13 +83,13 @@ namespace BradaVan.Desktop.Controls
             bool newClose = true;
             foreach (Control control in Children)
             {
-                if (control is ModalOverlay toverlay)
+                if (control is ModalOverlay overlay)
                 {
-                    if (toverlay.IsVisible)
+                    if (overlay.IsVisible)
                         newVisible = true;
-                    if (!toverlay.Classes.Contains(OpeningState))
+                    if (!overlay.Classes.Contains(OpeningState))
                         newOpen = false;
-                    if (!toverlay.Classes.Contains(ClosingState))
+                    if (!overlay.Classes.Contains(ClosingState))
                         newClose = false;
                 }
             }

@@ -89,13 +89,13 @@ public class KeyCombo
     /// <returns></returns>
     public override bool Equals(object? obj)
     {
-        var testSequence = obj as KeyCombo;
-        if (testSequence == null)
+        var other = obj as KeyCombo;
+        if (other == null)
         {
             return false;
         }
 
-        return testSequence.Key == Key && testSequence.Modifiers == Modifiers;
+        return other.Key == Key && other.Modifiers == Modifiers;
     }
 
     /// <summary>
