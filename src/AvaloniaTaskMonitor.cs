@@ -20,7 +20,7 @@ namespace BradaVan.Desktop
 		/// <summary>
 		/// The cast uses the implicit conversion and creates a new wrapper for the bar.
 		/// </summary>
-		public AvaloniaTaskMonitor(Avalonia.Controls.ProgressBar bar, Avalonia.Controls.Label label) : this((Desktop.AvaloniaProgressBar)bar, label)
+		public AvaloniaTaskMonitor(Avalonia.Controls.ProgressBar bar, Avalonia.Controls.Label label) : this((AvaloniaProgressBar)bar, label)
 		{
 		}
 

@@ -48,9 +48,9 @@ namespace BradaVan.Desktop
 			{
 				// values[0] is the active flag; values[1] is returned when active and values[2]
 				// when inactive.
-				if (values.Count >= 3 && values[0] is bool)
+				if (values.Count >= 3 && values[0] is bool active)
 				{
-					return !(bool)values[0]! ? values[2] : values[1];
+					return !active ? values[2] : values[1];
 				}
 				// Null is returned when there are fewer than three values or the first is not a
 				// bool.

@@ -26,7 +26,7 @@ namespace BradaVan.Desktop
 		{
 			base.OnFrameworkInitialized();
 			//optional: run startup actions; waited for, so BaseApp shows the window after them
-			base.TaskManager.Run(InitializeApp).Wait();
+			TaskManager.Run(InitializeApp).Wait();
 		}
 
 		protected override void InitializeFramework()
@@ -41,7 +41,7 @@ namespace BradaVan.Desktop
         protected override void OnElevationRequired(string message)
         {
 	        // Falls back to English when no localizer is available.
-	        var title = base.I18n != null ? base.I18n.Localize("Dialog.Title.Info") : "Information";
+	        var title = I18n != null ? I18n.Localize("Dialog.Title.Info") : "Information";
 	        var launchAdmin = ComplexDialog.Show(null, message, title, DialogIcon.Shield, null, null, false, null, null,
 		        new DialogButton("Ok", true), "Cancel");
 	        // Only the "Ok" button starts the elevated copy; this process keeps running either

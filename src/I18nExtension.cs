@@ -43,7 +43,7 @@ namespace BradaVan.Desktop
 			// Targets that are not styled elements cannot resolve resources, so the nearest styled
 			// element, resource provider or resource host on the parent stack is kept as an
 			// anchor.
-			if ((serviceProvider.GetService(typeof(IProvideValueTarget)) as IProvideValueTarget)?.TargetObject is not StyledElement)
+			if (targetObj is not StyledElement)
 			{
 				anchor = GetFirstParent<StyledElement>(serviceProvider)
 				         ?? (object?)GetFirstParent<IResourceProvider>(serviceProvider)

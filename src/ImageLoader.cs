@@ -57,7 +57,7 @@ namespace BradaVan.Desktop
 			this.resourceManager = resourceManager;
 			client = new System.Net.Http.HttpClient();
 			// Runs on the UI thread at render priority and starts stopped; RequestLoad starts it.
-			timer = new DispatcherTimer(TimeSpan.FromMilliseconds(UiLoadingInterval), DispatcherPriority.Render, LoadQueue!);
+			timer = new DispatcherTimer(TimeSpan.FromMilliseconds(UiLoadingInterval), DispatcherPriority.Render, LoadQueue);
 		}
 
 		/// <summary>

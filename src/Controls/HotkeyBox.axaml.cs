@@ -52,7 +52,7 @@ namespace BradaVan.Desktop.Controls
             {
                 // A null combo shows an empty box.
                 if (value != null)
-                    Box.Text = value?.ToString();
+                    Box.Text = value.ToString();
                 else
                     Box.Text = "";
             }

@@ -31,9 +31,8 @@ public static class ApplicationExtensions
         // searched.
         foreach (var style in app.Styles)
         {
-            if (style is T)
+            if (style is T theme)
             {
-                var theme = (T)style;
                 return theme;
             }
         }

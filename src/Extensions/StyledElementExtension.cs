@@ -43,9 +43,8 @@ public static class StyledElementExtension
         // Only this element's own styles are searched, not its ancestors' or the application's.
         foreach (var style in element.Styles)
         {
-            if (style is T)
+            if (style is T theme)
             {
-                var theme = (T)style;
                 return theme;
             }
         }

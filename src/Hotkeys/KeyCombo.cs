@@ -55,20 +55,17 @@ public class KeyCombo
     /// <returns></returns>
     public static bool operator ==(KeyCombo? a, KeyCombo? b)
     {
-        // Casting to object avoids calling this operator again in the null tests.
-        var atest = a as object;
-        var btest = b as object;
-
-        if (atest == null && btest == null)
+        // "is null" compares references, so the null tests do not call this operator again.
+        if (a is null && b is null)
         {
             return true;
         }
-        else if (atest == null || btest == null)
+        else if (a is null || b is null)
         {
             return false;
         }
 
-        return a!.Key == b!.Key && a.Modifiers == b.Modifiers;
+        return a.Key == b.Key && a.Modifiers == b.Modifiers;
     }
 
     /// <summary>
