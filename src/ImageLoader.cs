@@ -50,7 +50,7 @@ namespace BradaVan.Desktop
 		private readonly Queue<(Avalonia.Controls.Image, Stream)> loadingQueue = new Queue<(Avalonia.Controls.Image, Stream)>();
 		private readonly object threadLock = new object();
 		private readonly DispatcherTimer timer;
-		private int lastImage;
+		private int lastLoadTime;
 
 		public ImageLoader(ResourceManager resourceManager)
 		{
@@ -275,9 +275,9 @@ namespace BradaVan.Desktop
 					LoadInto(target, stream);
 					// Records the time of the last load so the timer stops only after a quiet
 					// period.
-					lastImage = Environment.TickCount;
+					lastLoadTime = Environment.TickCount;
 				}
-				else if (Environment.TickCount - lastImage > TimerKeepAliveTime)
+				else if (Environment.TickCount - lastLoadTime > TimerKeepAliveTime)
 				{
 					timer.Stop();
 				}
